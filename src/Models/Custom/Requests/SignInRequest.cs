@@ -1,0 +1,8 @@
+namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests
+{
+    public class SignInRequest
+    {
+        public string LoginId { get; set; }
+        public string Password { get; set; }
+    }
+}
