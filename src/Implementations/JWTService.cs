@@ -79,6 +79,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
                 var name = jwtToken.Claims.First(x => x.Type == ClaimTypes.NameIdentifier).Value;
                 var designation = jwtToken.Claims.First(x => x.Type == ClaimTypes.Name).Value;
                 var username = jwtToken.Claims.First(x => x.Type == ClaimTypes.GivenName).Value;
+                request = new UserInfoResponse { LoginId = userEmail, Type = name, Name = designation, Designation = username };
             }
             catch (Exception ex) when (ex is SecurityTokenExpiredException ||
                   ex is SecurityTokenValidationException ||

@@ -137,7 +137,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
             message.Body = emailBody;
             message.IsBodyHtml = true;
 
-            SmtpClient smtpClient = new SmtpClient(_configuration.GetSection("SMTP:SMTP_SERVER").Value, int.Parse(_configuration.GetSection("SMTP:SMTP_PORT").Value));
+            using SmtpClient smtpClient = new SmtpClient(_configuration.GetSection("SMTP:SMTP_SERVER").Value, int.Parse(_configuration.GetSection("SMTP:SMTP_PORT").Value));
 
             smtpClient.EnableSsl = bool.Parse(_configuration.GetSection("SMTP:SMTP_ENABLE_SSL").Value);
 
@@ -161,7 +161,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
 
 
-        public async void UploadFiles(List<FileRequest> files, FileDestination destination, string rootPath)
+        public void UploadFiles(List<FileRequest> files, FileDestination destination, string rootPath)
         {
             string filesFolder = Path.Combine(rootPath, destination.ToString());
 
@@ -184,7 +184,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
                 file.FileBytes = null;
 
-                await System.IO.File.WriteAllBytesAsync(filePath, buffer);
+                System.IO.File.WriteAllBytes(filePath, buffer);
 
 
 

@@ -1,0 +1,11 @@
+namespace CYRAREL.SELNOVIA.Core.Common
+{
+    public enum FileDestination
+    {
+        Blogs,
+        Categories,
+        CategoryGroups,
+        Products,
+        Variants
+    }
+}

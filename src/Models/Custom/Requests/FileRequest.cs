@@ -1,0 +1,9 @@
+namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests
+{
+    public class FileRequest
+    {
+        public string FileName { get; set; }
+        public byte[] FileBytes { get; set; }
+        public string Destination { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests;
+
+namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Responses
+{
+    public class CategoryFieldSetResponse : CategoryFieldsetRequest
+    {
+        public string Category { get; set; }
+    }
+}

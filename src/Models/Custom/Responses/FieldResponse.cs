@@ -1,0 +1,8 @@
+using CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests;
+
+namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Responses
+{
+    public class FieldResponse : FieldRequest
+    {
+    }
+}
