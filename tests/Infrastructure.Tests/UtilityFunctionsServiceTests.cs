@@ -1,7 +1,6 @@
 using CYRAREL.SELNOVIA.Core.Common;
 using CYRAREL.SELNOVIA.Infrastructure.Implementations;
 using CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests;
-using netDumbster.smtp;
 
 namespace CYRAREL.SELNOVIA.Infrastructure.Tests
 {
@@ -20,11 +19,11 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Tests
         [Fact]
         public void SendEmailDeliversToEveryAddressAndAgainFromTheSameProgram()
         {
-            using var server = Configuration.Configure().WithRandomPort().Build();
-            var utility = new UtilityFunctionsService(TestSetup.Configuration(("SMTP:SMTP_PORT", server.Configuration.Port.ToString())), new NLogger());
+            using var backEnd = new TestBackEnd();
+            var server = backEnd.Smtp;
 
-            Assert.True(utility.SendEmail("a@example.com, b@example.com", "First", "<p>one</p>", "Back end", "noreply@example.com"));
-            Assert.True(utility.SendEmail("a@example.com", "Second", "<p>two</p>", "Back end", "noreply@example.com"));
+            Assert.True(backEnd.Utility.SendEmail("a@example.com, b@example.com", "First", "<p>one</p>", "Back end", "noreply@example.com"));
+            Assert.True(backEnd.Utility.SendEmail("a@example.com", "Second", "<p>two</p>", "Back end", "noreply@example.com"));
 
             Assert.True(SpinWait.SpinUntil(() => server.ReceivedEmailCount == 2, 10000));
             var first = server.ReceivedEmail.Single(m => m.Subject == "First");
