@@ -18,31 +18,33 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
             _connection.Open();
         }
 
-        public IRepository<Libraries> LibraryRepository => new Repository<Libraries>(_connection);
-        public IRepository<Menus> MenuRepository => new Repository<Menus>(_connection);
-        public IRepository<RolePermissions> RolePermissionsRepository => new Repository<RolePermissions>(_connection);
-        public IRepository<Roles> RolesRepository => new Repository<Roles>(_connection);
-        public IRepository<Users> UsersRepository => new Repository<Users>(_connection);
-        public IRepository<Contacts> ContactsRepository => new Repository<Contacts>(_connection);
-        public IRepository<Appointments> AppointmentsRepository => new Repository<Appointments>(_connection);
-        public IRepository<Categories> CategoryRepository => new Repository<Categories>(_connection);
-        public IRepository<FieldSets> FieldSetRepository => new Repository<FieldSets>(_connection);
-        public IRepository<Fields> FieldRepository => new Repository<Fields>(_connection);
-        public IRepository<CategoryFieldSets> CategoryFieldSetRepository => new Repository<CategoryFieldSets>(_connection);
-        public IRepository<CategoryFieldSetDetails> CategoryFieldSetDetailRepository => new Repository<CategoryFieldSetDetails>(_connection);
-        public IRepository<Variants> VariantRepository => new Repository<Variants>(_connection);
-        public IRepository<VariantOptions> VariantOptionsRepository => new Repository<VariantOptions>(_connection);
-        public IRepository<CategoryVariants> CategoryVariantRepository => new Repository<CategoryVariants>(_connection);
-        public IRepository<CategoryVariantOptions> CategoryVariantOptionRepository => new Repository<CategoryVariantOptions>(_connection);
-        public IRepository<Products> ProductRepository => new Repository<Products>(_connection);
-        public IRepository<ProductImages> ProductImageRepository => new Repository<ProductImages>(_connection);
-        public IRepository<ProductSpecifications> ProductSpecificationRepository => new Repository<ProductSpecifications>(_connection);
-        public IRepository<RelatedProducts> RelatedProductRepository => new Repository<RelatedProducts>(_connection);
-        public IRepository<CategoryGroups> CategoryGroupRepository => new Repository<CategoryGroups>(_connection);
-        public IRepository<CategoryGroupDetails> CategoryGroupDetailRepository => new Repository<CategoryGroupDetails>(_connection);
-        public IRepository<BlogPosts> BlogPostsRepository => new Repository<BlogPosts>(_connection);
-        public IRepository<Customers> CustomersRepository => new Repository<Customers>(_connection);
-        public IRepository<Estimates> EstimatesRepository => new Repository<Estimates>(_connection);
+        public IRepository<Libraries> LibraryRepository => Create<Libraries>();
+        public IRepository<Menus> MenuRepository => Create<Menus>();
+        public IRepository<RolePermissions> RolePermissionsRepository => Create<RolePermissions>();
+        public IRepository<Roles> RolesRepository => Create<Roles>();
+        public IRepository<Users> UsersRepository => Create<Users>();
+        public IRepository<Contacts> ContactsRepository => Create<Contacts>();
+        public IRepository<Appointments> AppointmentsRepository => Create<Appointments>();
+        public IRepository<Categories> CategoryRepository => Create<Categories>();
+        public IRepository<FieldSets> FieldSetRepository => Create<FieldSets>();
+        public IRepository<Fields> FieldRepository => Create<Fields>();
+        public IRepository<CategoryFieldSets> CategoryFieldSetRepository => Create<CategoryFieldSets>();
+        public IRepository<CategoryFieldSetDetails> CategoryFieldSetDetailRepository => Create<CategoryFieldSetDetails>();
+        public IRepository<Variants> VariantRepository => Create<Variants>();
+        public IRepository<VariantOptions> VariantOptionsRepository => Create<VariantOptions>();
+        public IRepository<CategoryVariants> CategoryVariantRepository => Create<CategoryVariants>();
+        public IRepository<CategoryVariantOptions> CategoryVariantOptionRepository => Create<CategoryVariantOptions>();
+        public IRepository<Products> ProductRepository => Create<Products>();
+        public IRepository<ProductImages> ProductImageRepository => Create<ProductImages>();
+        public IRepository<ProductSpecifications> ProductSpecificationRepository => Create<ProductSpecifications>();
+        public IRepository<RelatedProducts> RelatedProductRepository => Create<RelatedProducts>();
+        public IRepository<CategoryGroups> CategoryGroupRepository => Create<CategoryGroups>();
+        public IRepository<CategoryGroupDetails> CategoryGroupDetailRepository => Create<CategoryGroupDetails>();
+        public IRepository<BlogPosts> BlogPostsRepository => Create<BlogPosts>();
+        public IRepository<Customers> CustomersRepository => Create<Customers>();
+        public IRepository<Estimates> EstimatesRepository => Create<Estimates>();
+
+        private IRepository<T> Create<T>() where T : class => new Repository<T>(_connection);
 
         public IDbTransaction Begin() => _transaction = _connection.BeginTransaction();
 

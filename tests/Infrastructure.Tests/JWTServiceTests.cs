@@ -6,12 +6,12 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Tests
     public class JWTServiceTests
     {
         private static JWTService Service(string secret) =>
-            new JWTService(TestSetup.Configuration(("JWT:Secret", secret)), new NLogger());
+            new JWTService(TestBackEnd.Settings(("JWT:Secret", secret)), new NLogger());
 
         [Fact]
         public void TokenValidatesBackToItsUserAndRefusesAnotherSecretOrAlteration()
         {
-            var service = Service(TestSetup.Secret);
+            var service = Service(TestBackEnd.Secret);
             var user = new UserInfoResponse { LoginId = "ann@example.com", Name = "Ann", Type = "Staff", Designation = "Manager", Role = 2 };
             var token = service.BuildToken(user).Token;
 

@@ -6,7 +6,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Tests
 {
     public class UtilityFunctionsServiceTests
     {
-        private readonly UtilityFunctionsService _utility = new UtilityFunctionsService(TestSetup.Configuration(), new NLogger());
+        private readonly UtilityFunctionsService _utility = new UtilityFunctionsService(TestBackEnd.Settings(), new NLogger());
 
         [Fact]
         public void DecryptGivesBackWhatEncryptHid()
