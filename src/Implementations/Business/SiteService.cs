@@ -11,7 +11,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations.Business
 {
     public class SiteService : ISiteService
     {
-        internal const string EstimatesSql = "SELECT e.Id, e.LoginId, e.CategoryGroupId, e.Description, e.Status, e.CreatedOn, g.Name AS CategoryGroupName, g.Logo AS CategoryGroupRelativeUrl "
+        internal const string EstimatesSql = "SELECT e.*, g.Name AS CategoryGroupName, g.Logo AS CategoryGroupRelativeUrl "
             + "FROM Estimates e LEFT JOIN CategoryGroups g ON g.Id = e.CategoryGroupId";
 
         private readonly IUnitOfWork _unitOfWork;
