@@ -90,6 +90,10 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
                 {
                     filePathOnly = Path.Join(rootPath, filePath);
                 }
+                else
+                {
+                    filePathOnly = Path.Combine(rootPath, filePath);
+                }
 
                 _logger.Debug("Checking file from " + filePathOnly + " FQP: " + Path.IsPathFullyQualified(filePathOnly).ToString());
 
@@ -154,6 +158,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
             {
                 _logger.Error("Error in sending email. " + ex.Message, ex);
                 _logger.Error(ex);
+                return false;
             }
 
             return true;

@@ -29,6 +29,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Tests
             var first = server.ReceivedEmail.Single(m => m.Subject == "First");
             Assert.Equal(new[] { "a@example.com", "b@example.com" }, first.ToAddresses.Select(a => a.Address));
             Assert.Contains(server.ReceivedEmail, m => m.Subject == "Second");
+            Assert.False(new UtilityFunctionsService(TestBackEnd.Settings(("SMTP:SMTP_PORT", "1")), new NLogger()).SendEmail("a@example.com", "Lost", "", "Back end", "noreply@example.com"));
         }
 
         [Fact]
