@@ -54,8 +54,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
         public UserInfoResponse ValidateToken(string token)
         {
-            UserInfoResponse request = null;
-            var email = string.Empty;
+            UserInfoResponse user = null;
 
             var securityKey = new SymmetricSecurityKey(Encoding.UTF8.GetBytes(SECRET));
 
@@ -75,11 +74,11 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
                 var jwtToken = (JwtSecurityToken)validatedToken;
 
-                var userEmail = jwtToken.Claims.First(x => x.Type == ClaimTypes.Email).Value;
-                var name = jwtToken.Claims.First(x => x.Type == ClaimTypes.NameIdentifier).Value;
-                var designation = jwtToken.Claims.First(x => x.Type == ClaimTypes.Name).Value;
-                var username = jwtToken.Claims.First(x => x.Type == ClaimTypes.GivenName).Value;
-                request = new UserInfoResponse { LoginId = userEmail, Type = name, Name = designation, Designation = username };
+                var loginId = jwtToken.Claims.First(x => x.Type == ClaimTypes.Email).Value;
+                var type = jwtToken.Claims.First(x => x.Type == ClaimTypes.NameIdentifier).Value;
+                var name = jwtToken.Claims.First(x => x.Type == ClaimTypes.Name).Value;
+                var designation = jwtToken.Claims.First(x => x.Type == ClaimTypes.GivenName).Value;
+                user = new UserInfoResponse { LoginId = loginId, Type = type, Name = name, Designation = designation };
             }
             catch (Exception ex) when (ex is SecurityTokenExpiredException ||
                   ex is SecurityTokenValidationException ||
@@ -90,7 +89,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
                 _logger.Error(ex);
                 throw new Exception(ex.Message);
             }
-            return request;
+            return user;
         }
     }
 }
