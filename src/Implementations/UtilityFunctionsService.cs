@@ -37,8 +37,8 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
                 aes.Key = Encoding.UTF8.GetBytes(key);
                 ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
                 using (MemoryStream memoryStream = new MemoryStream(buffer))
-                using (CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, decryptor, CryptoStreamMode.Read))
-                using (StreamReader streamReader = new StreamReader((Stream)cryptoStream))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
+                using (StreamReader streamReader = new StreamReader(cryptoStream))
                     return streamReader.ReadToEnd();
             }
         }
@@ -58,9 +58,9 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
-                    using (CryptoStream cryptoStream = new CryptoStream((Stream)memoryStream, encryptor, CryptoStreamMode.Write))
+                    using (CryptoStream cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
                     {
-                        using (StreamWriter streamWriter = new StreamWriter((Stream)cryptoStream))
+                        using (StreamWriter streamWriter = new StreamWriter(cryptoStream))
                             streamWriter.Write(plainText);
                         array = memoryStream.ToArray();
                     }
@@ -79,9 +79,7 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
                 if(rootPath == "\\")
                 {
-                    string folderpath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-
-                    rootPath = folderpath;
+                    rootPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 }
 
                 _logger.Debug("Root Path: " + rootPath + " File path: " + filePath);
@@ -181,15 +179,13 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Implementations
 
                 string filePath = Path.Combine(filesFolder, filename);
 
-                string fileUrl = filePath;
-
-                file.Destination = fileUrl.Replace(rootPath,"");
+                file.Destination = filePath.Replace(rootPath,"");
 
                 var buffer = file.FileBytes;
 
                 file.FileBytes = null;
 
-                System.IO.File.WriteAllBytes(filePath, buffer);
+                File.WriteAllBytes(filePath, buffer);
 
 
 
