@@ -11,6 +11,6 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests
         public string Name { get; set; } = string.Empty;
         public int SortOrder { get; set; }
         public bool Status { get; set; }
-        public List<Custom.Requests.FieldRequest> Fields { get; set; }
+        public List<FieldRequest> Fields { get; set; }
     }
 }

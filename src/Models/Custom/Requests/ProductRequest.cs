@@ -46,15 +46,15 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Requests
 
     }
 
-    public class ProductImageRequest : CYRAREL.SELNOVIA.Infrastructure.Models.Database.ProductImages
+    public class ProductImageRequest : ProductImages
     {
     }
 
-    public class ProductSpecificationRequest : CYRAREL.SELNOVIA.Infrastructure.Models.Database.ProductSpecifications
+    public class ProductSpecificationRequest : ProductSpecifications
     {
     }
 
-    public class RelatedProductRequest : CYRAREL.SELNOVIA.Infrastructure.Models.Database.RelatedProducts
+    public class RelatedProductRequest : RelatedProducts
     {
     }
 }

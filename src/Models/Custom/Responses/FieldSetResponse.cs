@@ -11,6 +11,6 @@ namespace CYRAREL.SELNOVIA.Infrastructure.Models.Custom.Responses
         public string Name { get; set; } = string.Empty;
         public bool Status { get; set; }
         public int SortOrder { get; set; }
-        public List<Models.Custom.Responses.FieldResponse> Fields { get; set; }
+        public List<FieldResponse> Fields { get; set; }
     }
 }
